@@ -101,6 +101,7 @@ public class MenuTests
         SkinItem skin = scene.skins[2];
         Click(skin);
         Assert.Same(skin.texture, scene.gunSelection.shownTexture);
+        Assert.False(scene.gunSelection.buyButton.gameObject.activeSelf);
         Assert.Same(skin, scene.gunSelection.equipped[GunName.ak47]);
         Assert.Equal(1, PlayerPrefs.GetInt("cs_ak47"));
     }
