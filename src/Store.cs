@@ -36,7 +36,7 @@ public class Store : MonoBehaviour
 
     private void Start()
     {
-        if ((bool)IntegrationManager.Instance)
+        if (IntegrationManager.Instance)
         {
             // Only the first three ids have price labels. When the localized price is "0", a fixed
             // fallback price is shown instead.
@@ -97,7 +97,7 @@ public class Store : MonoBehaviour
     public void WatchAddConfirmed()
     {
         print("watch confirm");
-        if ((bool)IntegrationManager.Instance)
+        if (IntegrationManager.Instance)
         {
             print("Integ inst");
             if (IntegrationManager.Instance.HasRewardedVideo())
@@ -110,7 +110,7 @@ public class Store : MonoBehaviour
                     VideoCompleteCallback(currPackNum);
                 });
             }
-            else if ((bool)Object.FindObjectOfType<MainMenuController>())
+            else if (Object.FindObjectOfType<MainMenuController>())
             {
                 print("not avail menu");
                 // The unavailable message is shown after a one second wait, not immediately.
@@ -177,7 +177,7 @@ public class Store : MonoBehaviour
     public void BuyAmmo(int packNum)
     {
         print("buy ammo func");
-        if ((bool)IntegrationManager.Instance)
+        if (IntegrationManager.Instance)
         {
             // packNum must be 1 to 3. The value 0 would index pack_ids at -1.
             IntegrationManager.Instance.PurchaseProduct(pack_ids[packNum - 1], delegate
