@@ -29,7 +29,7 @@ public class SkinItem : MonoBehaviour
         {
             // Unlocked only when PlayerPrefs holds a nonzero int under the lowercase gun name plus
             // sku, for example "ak47_2".
-            this.locked = (PlayerPrefs.GetInt(this.Name.ToString().ToLower() + "_" + this.sku, 0) != 0) ? false : true;
+            this.locked = PlayerPrefs.GetInt(this.Name.ToString().ToLower() + "_" + this.sku, 0) == 0;
         }
         if (PlayerPrefs.GetInt("cs_" + this.Name.ToString()) == Convert.ToInt32(this.sku))
         {
@@ -73,7 +73,7 @@ public class SkinItem : MonoBehaviour
         IntegrationManager.Instance.PurchaseProduct(this.Name.ToString().ToLower() + "_" + this.sku, delegate ()
         {
             PlayerPrefs.SetInt(this.Name.ToString() + "_" + this.sku, 1);
-            this.locked = ((PlayerPrefs.GetInt(this.Name.ToString().ToLower() + "_" + this.sku, 0) != 0) ? false : true);
+            this.locked = PlayerPrefs.GetInt(this.Name.ToString().ToLower() + "_" + this.sku, 0) == 0;
             this.CheckPurchase();
         });
     }
