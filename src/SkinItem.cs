@@ -24,7 +24,7 @@ public class SkinItem : MonoBehaviour
     private void Awake()
     {
         this.gunSelection = FindObjectOfType<GunSelection>();
-        base.GetComponent<Button>().onClick.AddListener(new UnityEngine.Events.UnityAction(this.CheckPurchase));
+        base.GetComponent<Button>().onClick.AddListener(this.CheckPurchase);
         if (this.sku != "0")
         {
             // Unlocked only when PlayerPrefs holds a nonzero int under the lowercase gun name plus
@@ -56,13 +56,13 @@ public class SkinItem : MonoBehaviour
     {
         if (this.locked)
         {
-            this.gunSelection.SelectGun(this.Name, this.image, this.texture, this.locked, this.price.ToString(), new Action(this.purchaseSkin));
+            this.gunSelection.SelectGun(this.Name, this.image, this.texture, this.locked, this.price.ToString(), this.purchaseSkin);
         }
         else
         {
             PlayerPrefs.SetInt("cs_" + this.Name.ToString().ToLower(), Convert.ToInt32(this.sku));
             this.gunSelection.SetGun(this.Name, this);
-            this.gunSelection.SelectGun(this.Name, this.image, this.texture, this.locked, this.price.ToString(), new Action(this.purchaseSkin));
+            this.gunSelection.SelectGun(this.Name, this.image, this.texture, this.locked, this.price.ToString(), this.purchaseSkin);
         }
     }
 
